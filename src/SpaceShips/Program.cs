@@ -346,13 +346,13 @@ namespace SpaceShips
                 {
                     player1.Ataka_Aircraft_carrier_P2();
                 }
-                if (playerFighter_1 == 0 || playerFighter_1 < 0 && playerBattleship_1 == 0 || playerBattleship_1 < 0 && playerAircraft_carrier_1 == 0 || playerAircraft_carrier_1 < 0)
+                if ((playerFighter_1 == 0 || playerFighter_1 < 0) && (playerBattleship_1 == 0 || playerBattleship_1 < 0) && (playerAircraft_carrier_1 == 0 || playerAircraft_carrier_1 < 0))
                 {
                     Console.ForegroundColor = ConsoleColor.Magenta;
                     Console.WriteLine("!!!Победил - Player2!!!");
                     Console.ReadKey();
                 }
-                if (playerFighter_2 == 0 || playerFighter_2 < 0 && playerBattleship_2 == 0 || playerBattleship_2 < 0 && playerAircraft_carrier_2 == 0 || playerAircraft_carrier_2 < 0)
+                if ((playerFighter_2 == 0 || playerFighter_2 < 0) && (playerBattleship_2 == 0 || playerBattleship_2 < 0) && (playerAircraft_carrier_2 == 0 || playerAircraft_carrier_2 < 0))
                 {
                     Console.ForegroundColor = ConsoleColor.Magenta;
                     Console.WriteLine("!!!Победил - Player1!!!");
