@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -6,6 +8,24 @@ namespace SpaceShips.Tests
     public class GameTests
     {
         const string Ship = "(Истребитель|Линкор|Авианосец)";
+
+        // Every HP 0 and a negative damage for each ship: a hit that lands mends the ship it hits,
+        // so the side it hits is still standing when the round ends, and the other side is destroyed.
+        const string Mending = "<fighter_HP>0</fighter_HP><battleship_HP>0</battleship_HP><Aircraft_carrier_HP>0</Aircraft_carrier_HP>"
+            + "<fighter_MinDamage>-30</fighter_MinDamage><fighter_MaxDamage>-30</fighter_MaxDamage>"
+            + "<battleship_MinDamage>-40</battleship_MinDamage><battleship_MaxDamage>-40</battleship_MaxDamage>"
+            + "<Aircraft_MinDamage>-60</Aircraft_MinDamage><Aircraft_MaxDamage>-60</Aircraft_MaxDamage>";
+
+        static readonly Dictionary<string, string> Hit = new Dictionary<string, string>
+        {
+            ["Истребитель"] = "Нанес удар истребителю = -30\n",
+            ["Линкор"] = "Нанес удар линкору = -40\n",
+            ["Авианосец"] = "Нанес удар авианосцу = -60\n",
+        };
+
+        static string BuiltByPlayer2(string screen) => Regex.Matches(screen, "Player - 2: Построил " + Ship).Last().Groups[1].Value;
+
+        static string Letter(string ship) => ship.Substring(0, 1);
 
         [Fact]
         public void Start_reads_the_settings_and_shows_the_legend()
@@ -27,6 +47,31 @@ namespace SpaceShips.Tests
             string screen = game.WaitFor("Ход: Player - 1", 3);
             Assert.Equal(5, Regex.Matches(screen, "Player - 1: Построил " + Ship + "\nPlayer - 2: Построил " + Ship + "\n").Count);
             Assert.Equal(4, Regex.Matches(screen, Game.Prompt + "(Player - 1: |И = )").Count);
+        }
+
+        [Fact]
+        public void Player_1_hits_the_ship_player_2_just_built_and_its_damage_comes_off()
+        {
+            using var game = new Game(Mending);
+            string built = BuiltByPlayer2(game.NextPrompt());
+            game.Type(Letter(built));
+            string screen = game.NextPrompt();
+            Assert.Contains("Ход: Player - 1\n" + Game.Prompt + Hit[built], screen);
+            game.Type(Letter(BuiltByPlayer2(screen)));
+            Assert.DoesNotContain("Победил", game.WaitFor("Ход: Player - 1", 2));
+        }
+
+        [Fact]
+        public void Player_2_hits_player_1s_ship_and_another_letter_misses()
+        {
+            using var game = new Game(Mending);
+            string built = BuiltByPlayer2(game.NextPrompt());
+            game.Type(Letter(Hit.Keys.First(ship => ship != built)));
+            string screen = game.NextPrompt();
+            Assert.Contains(Game.Prompt + "No\n", screen);
+            built = BuiltByPlayer2(screen);
+            game.Type(Letter(built));
+            Assert.Contains("Ход: Player - 2\n" + Game.Prompt + Hit[built] + "!!!Победил - Player1!!!\n", game.WaitFor("Победил"));
         }
 
         [Fact]
