@@ -60,6 +60,16 @@ namespace SpaceShips.Tests
 
         public void Type(string line) => process.StandardInput.WriteLine(line);
 
+        // Answers the next moves with a line that names no ship.
+        public void PassMoves(int count)
+        {
+            for (int move = 0; move < count; move++)
+            {
+                NextPrompt();
+                Type("x");
+            }
+        }
+
         public void Dispose()
         {
             process.Kill(true);

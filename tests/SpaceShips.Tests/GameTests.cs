@@ -39,11 +39,7 @@ namespace SpaceShips.Tests
         public void Every_round_both_shipyards_build_and_a_line_that_names_no_ship_does_nothing()
         {
             using var game = new Game("");
-            for (int move = 0; move < 4; move++)
-            {
-                game.NextPrompt();
-                game.Type("x");
-            }
+            game.PassMoves(4);
             string screen = game.WaitFor("Ход: Player - 1", 3);
             Assert.Equal(5, Regex.Matches(screen, "Player - 1: Построил " + Ship + "\nPlayer - 2: Построил " + Ship + "\n").Count);
             Assert.Equal(4, Regex.Matches(screen, Game.Prompt + "(Player - 1: |И = )").Count);
@@ -79,19 +75,12 @@ namespace SpaceShips.Tests
         {
             using (var game = new Game("<fighter_HP>0</fighter_HP>"))
             {
-                for (int move = 0; move < 4; move++)
-                {
-                    game.NextPrompt();
-                    game.Type("x");
-                }
+                game.PassMoves(4);
                 Assert.DoesNotContain("Победил", game.WaitFor("Ход: Player - 1", 3));
             }
             using (var game = new Game("<fighter_HP>0</fighter_HP><battleship_HP>0</battleship_HP><Aircraft_carrier_HP>0</Aircraft_carrier_HP>"))
             {
-                game.NextPrompt();
-                game.Type("x");
-                game.NextPrompt();
-                game.Type("x");
+                game.PassMoves(2);
                 Assert.Contains(Game.Prompt + "!!!Победил - Player2!!!\n", game.WaitFor("Победил"));
             }
         }
