@@ -9,9 +9,11 @@ namespace SpaceShips.Tests
     {
         const string Ship = "(Истребитель|Линкор|Авианосец)";
 
+        const string NoShipStanding = "<fighter_HP>0</fighter_HP><battleship_HP>0</battleship_HP><Aircraft_carrier_HP>0</Aircraft_carrier_HP>";
+
         // Every HP 0 and a negative damage for each ship: a hit that lands mends the ship it hits,
         // so the side it hits is still standing when the round ends, and the other side is destroyed.
-        const string Mending = "<fighter_HP>0</fighter_HP><battleship_HP>0</battleship_HP><Aircraft_carrier_HP>0</Aircraft_carrier_HP>"
+        const string Mending = NoShipStanding
             + "<fighter_MinDamage>-30</fighter_MinDamage><fighter_MaxDamage>-30</fighter_MaxDamage>"
             + "<battleship_MinDamage>-40</battleship_MinDamage><battleship_MaxDamage>-40</battleship_MaxDamage>"
             + "<Aircraft_MinDamage>-60</Aircraft_MinDamage><Aircraft_MaxDamage>-60</Aircraft_MaxDamage>";
@@ -78,7 +80,7 @@ namespace SpaceShips.Tests
                 game.PassMoves(4);
                 Assert.DoesNotContain("Победил", game.WaitFor("Ход: Player - 1", 3));
             }
-            using (var game = new Game("<fighter_HP>0</fighter_HP><battleship_HP>0</battleship_HP><Aircraft_carrier_HP>0</Aircraft_carrier_HP>"))
+            using (var game = new Game(NoShipStanding))
             {
                 game.PassMoves(2);
                 Assert.Contains(Game.Prompt + "!!!Победил - Player2!!!\n", game.WaitFor("Победил"));
