@@ -10,7 +10,7 @@ namespace SpaceShips
         public static GameConstants gc = new GameConstants();
         public static XmlSerializer formatter = new XmlSerializer(typeof(GameConstants));
         public static FileStream fs = new FileStream("GameConstants1.xml", FileMode.OpenOrCreate);
-        public static GameConstants gc1 = (GameConstants)formatter.Deserialize(fs);
+        public static GameConstants gc1 = fs.Length == 0 ? gc : (GameConstants)formatter.Deserialize(fs);
 
         public static int P1shipTime = 0;
         public static int P2shipTime = 0;
@@ -243,16 +243,19 @@ namespace SpaceShips
         class Player
         {
             Weapon weapon;
+            int player;
             public Player(PlayerFactory factory, int player)
             {
                 weapon = factory.WeaponCreate();
                 players = player;
+                this.player = player;
             }
 
             public Player()
             { }
             public void Hit()
             {
+                players = player;
                 weapon.Hit();
             }
             public void Ataka_Fighter_P1()
@@ -351,12 +354,14 @@ namespace SpaceShips
                     Console.ForegroundColor = ConsoleColor.Magenta;
                     Console.WriteLine("!!!Победил - Player2!!!");
                     Console.ReadKey();
+                    return;
                 }
                 if ((playerFighter_2 == 0 || playerFighter_2 < 0) && (playerBattleship_2 == 0 || playerBattleship_2 < 0) && (playerAircraft_carrier_2 == 0 || playerAircraft_carrier_2 < 0))
                 {
                     Console.ForegroundColor = ConsoleColor.Magenta;
                     Console.WriteLine("!!!Победил - Player1!!!");
                     Console.ReadKey();
+                    return;
                 }
                 Thread.Sleep(1000);
             }

@@ -9,7 +9,8 @@ using Xunit;
 
 namespace SpaceShips.Tests
 {
-    // The built game, started in a temp folder with the given GameConstants1.xml and played over its standard input and output.
+    // The built game, started in a temp folder with the given GameConstants1.xml (none for null) and played over its standard input and output;
+    // on a terminal of its own (through script), where Console.ReadKey reads a key, when terminal is set.
     sealed class Game : IDisposable
     {
         public const string Prompt = "Введите букву корабля: ";
@@ -19,10 +20,12 @@ namespace SpaceShips.Tests
         readonly Task reader;
         int prompts;
 
-        public Game(string settings)
+        public Game(string settings, bool terminal = false)
         {
-            File.WriteAllText(Path.Combine(folder, "GameConstants1.xml"), "<GameConstants>" + settings + "</GameConstants>");
-            process = Process.Start(new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "SpaceShips.dll"))
+            if (settings != null)
+                File.WriteAllText(Path.Combine(folder, "GameConstants1.xml"), "<GameConstants>" + settings + "</GameConstants>");
+            string game = Path.Combine(AppContext.BaseDirectory, "SpaceShips.dll");
+            process = Process.Start(new ProcessStartInfo(terminal ? "script" : "dotnet", terminal ? new[] { "-qec", "dotnet '" + game + "'", "/dev/null" } : new[] { game })
             {
                 WorkingDirectory = folder,
                 RedirectStandardInput = true,
@@ -59,6 +62,8 @@ namespace SpaceShips.Tests
         public string NextPrompt() => WaitFor(Prompt, ++prompts);
 
         public void Type(string line) => process.StandardInput.WriteLine(line);
+
+        public bool Ended() => process.WaitForExit(10000);
 
         // Answers the next moves with a line that names no ship.
         public void PassMoves(int count)

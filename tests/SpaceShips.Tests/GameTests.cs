@@ -32,9 +32,12 @@ namespace SpaceShips.Tests
         [Fact]
         public void Start_reads_the_settings_and_shows_the_legend()
         {
-            using var game = new Game("");
-            string screen = game.NextPrompt();
-            Assert.Contains("И = Истребитель\nЛ = Линкор\nА = Авианосец\n", screen);
+            foreach (string settings in new[] { "", null })
+            {
+                using var game = new Game(settings);
+                string screen = game.NextPrompt();
+                Assert.Contains("И = Истребитель\nЛ = Линкор\nА = Авианосец\n", screen);
+            }
         }
 
         [Fact]
@@ -45,6 +48,25 @@ namespace SpaceShips.Tests
             string screen = game.WaitFor("Ход: Player - 1", 3);
             Assert.Equal(5, Regex.Matches(screen, "Player - 1: Построил " + Ship + "\nPlayer - 2: Построил " + Ship + "\n").Count);
             Assert.Equal(4, Regex.Matches(screen, Game.Prompt + "(Player - 1: |И = )").Count);
+        }
+
+        [Fact]
+        public void A_build_takes_5_HP_from_the_other_sides_ship_of_its_kind()
+        {
+            // Each ship has 5 HP, and player 2's hits mend player 1's ships: player 2's builds can't destroy them,
+            // and player 2's ships go once player 1's shipyard has built each kind.
+            using var game = new Game("<fighter_HP>5</fighter_HP><battleship_HP>5</battleship_HP><Aircraft_carrier_HP>5</Aircraft_carrier_HP>"
+                + "<fighter_MinDamage>-1000</fighter_MinDamage><fighter_MaxDamage>-1000</fighter_MaxDamage>"
+                + "<battleship_MinDamage>-1000</battleship_MinDamage><battleship_MaxDamage>-1000</battleship_MaxDamage>"
+                + "<Aircraft_MinDamage>-1000</Aircraft_MinDamage><Aircraft_MaxDamage>-1000</Aircraft_MaxDamage>");
+            string screen = game.NextPrompt();
+            for (int round = 0; round < 20 && !screen.Contains("Победил"); round++)
+            {
+                game.Type("x");
+                game.Type(Letter(BuiltByPlayer2(game.NextPrompt())));
+                screen = game.NextPrompt();
+            }
+            Assert.Contains("!!!Победил - Player1!!!", screen);
         }
 
         [Fact]
@@ -84,6 +106,13 @@ namespace SpaceShips.Tests
             {
                 game.PassMoves(2);
                 Assert.Contains(Game.Prompt + "!!!Победил - Player2!!!\n", game.WaitFor("Победил"));
+            }
+            using (var game = new Game(NoShipStanding, terminal: true))
+            {
+                game.PassMoves(2);
+                game.WaitFor("Победил");
+                game.Type("");
+                Assert.True(game.Ended(), "the game goes on after a win and a key");
             }
         }
     }
