@@ -235,7 +235,7 @@ namespace SpaceShips
         {
             public abstract Weapon WeaponCreate();
         }
-        class FighterFartory : PlayerFactory
+        class FighterFactory : PlayerFactory
         {
             public override Weapon WeaponCreate() { return new FighterHit(); }
         }
@@ -292,8 +292,8 @@ namespace SpaceShips
             Random rnd = new Random();
             int doit = rnd.Next(1, 4);
             Console.Write("\n 1");
-            Program.Player player1 = new Player(new FighterFartory(), 1);
-            Program.Player player2 = new Player(new FighterFartory(), 2);
+            Program.Player player1 = new Player(new FighterFactory(), 1);
+            Program.Player player2 = new Player(new FighterFactory(), 2);
 
             while (true)
             {
