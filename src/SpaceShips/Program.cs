@@ -45,7 +45,6 @@ namespace SpaceShips
         {
             public Fighter()
             {
-                Player pl = new Player();
                 if (players == 1)
                 {
                     Console.WriteLine("Построил Истребитель");
@@ -63,7 +62,6 @@ namespace SpaceShips
         {
             public Battleship()
             {
-                Player pl = new Player();
                 if (players == 1)
                 {
                     Console.WriteLine("Построил Линкор");
@@ -80,7 +78,6 @@ namespace SpaceShips
         {
             public Aircraft_carrier()
             {
-                Player pl = new Player();
                 if (players == 1)
                 {
                     Console.WriteLine("Построил Авианосец");
@@ -107,7 +104,6 @@ namespace SpaceShips
         {
             public override void Hit()
             {
-                CancellationTokenSource cancelTokenSource = new CancellationTokenSource();
                 Random rnd = new Random();
                 ship = rnd.Next(0, 3);
                 Shipyard fighter_C = new FighterCreate();
@@ -115,24 +111,23 @@ namespace SpaceShips
                 Shipyard aircraft_C = new Aircraft_carrierCreate();
                 if (ship == 0)
                 {
-                    Ships F = fighter_C.Create();
+                    fighter_C.Create();
                     P1shipTime = 0;
                 }
                 if (ship == 1)
                 {
-                    Ships B = battleship_C.Create();
+                    battleship_C.Create();
                     P1shipTime = 0;
                 }
                 if (ship == 2)
                 {
-                    Ships AC = aircraft_C.Create();
+                    aircraft_C.Create();
                     P1shipTime = 0;
                 }
             }
             public override void Fighter_AtakaPlayer1()
             {
                 Random rnd = new Random();
-                Random atak = new Random();
                 int damage_F = rnd.Next(gc1.fighter_MinDamage, gc1.fighter_MaxDamage);
 
                 if (ship == 0)
@@ -149,7 +144,6 @@ namespace SpaceShips
             public override void Battleship_AtakaPlayer1()
             {
                 Random rnd = new Random();
-                Random atak = new Random();
                 int damage_B = rnd.Next(gc1.battleship_MinDamage, gc1.battleship_MaxDamage);
                 if (ship == 1)
                 {
@@ -165,7 +159,6 @@ namespace SpaceShips
             public override void Aircraft_carrierPlayer1()
             {
                 Random rnd = new Random();
-                Random atak = new Random();
                 int damage_AC = rnd.Next(gc1.Aircraft_MinDamage, gc1.Aircraft_MaxDamage);
                 if (ship == 2)
                 {
@@ -181,7 +174,6 @@ namespace SpaceShips
             public override void Fighter_AtakaPlayer2()
             {
                 Random rnd = new Random();
-                Random atak = new Random();
                 int damage_F = rnd.Next(gc1.fighter_MinDamage, gc1.fighter_MaxDamage);
                 if (damage_F == gc.fighter_Crit_chance)
                 {
@@ -201,7 +193,6 @@ namespace SpaceShips
             public override void Battleship_AtakaPlayer2()
             {
                 Random rnd = new Random();
-                Random atak = new Random();
                 int damage_B = rnd.Next(gc1.battleship_MinDamage, gc1.battleship_MaxDamage);
                 if (ship == 1)
                 {
@@ -217,7 +208,6 @@ namespace SpaceShips
             public override void Aircraft_carrierPlayer2()
             {
                 Random rnd = new Random();
-                Random atak = new Random();
                 int damage_AC = rnd.Next(gc1.Aircraft_MinDamage, gc1.Aircraft_MaxDamage);
                 if (ship == 2)
                 {
@@ -251,8 +241,6 @@ namespace SpaceShips
                 this.player = player;
             }
 
-            public Player()
-            { }
             public void Hit()
             {
                 players = player;
@@ -289,8 +277,6 @@ namespace SpaceShips
 
         static void Main(string[] args)
         {
-            Random rnd = new Random();
-            int doit = rnd.Next(1, 4);
             Console.Write("\n 1");
             Program.Player player1 = new Player(new FighterFactory(), 1);
             Program.Player player2 = new Player(new FighterFactory(), 2);
