@@ -278,8 +278,8 @@ namespace SpaceShips
         static void Main(string[] args)
         {
             Console.Write("\n 1");
-            Program.Player player1 = new Player(new FighterFactory(), 1);
-            Program.Player player2 = new Player(new FighterFactory(), 2);
+            Player player1 = new Player(new FighterFactory(), 1);
+            Player player2 = new Player(new FighterFactory(), 2);
 
             while (true)
             {
