@@ -95,10 +95,10 @@ namespace SpaceShips
             public abstract void Hit();
             public abstract void Fighter_AtakaPlayer1();
             public abstract void Battleship_AtakaPlayer1();
-            public abstract void Aircraft_carrierPlayer1();
+            public abstract void Aircraft_carrier_AtakaPlayer1();
             public abstract void Fighter_AtakaPlayer2();
             public abstract void Battleship_AtakaPlayer2();
-            public abstract void Aircraft_carrierPlayer2();
+            public abstract void Aircraft_carrier_AtakaPlayer2();
         }
         class FighterHit : Weapon
         {
@@ -156,7 +156,7 @@ namespace SpaceShips
                     Console.WriteLine("No");
                 }
             }
-            public override void Aircraft_carrierPlayer1()
+            public override void Aircraft_carrier_AtakaPlayer1()
             {
                 Random rnd = new Random();
                 int damage_AC = rnd.Next(gc1.Aircraft_MinDamage, gc1.Aircraft_MaxDamage);
@@ -205,7 +205,7 @@ namespace SpaceShips
                     Console.WriteLine("No");
                 }
             }
-            public override void Aircraft_carrierPlayer2()
+            public override void Aircraft_carrier_AtakaPlayer2()
             {
                 Random rnd = new Random();
                 int damage_AC = rnd.Next(gc1.Aircraft_MinDamage, gc1.Aircraft_MaxDamage);
@@ -257,7 +257,7 @@ namespace SpaceShips
             }
             public void Ataka_Aircraft_carrier_P1()
             {
-                weapon.Aircraft_carrierPlayer1();
+                weapon.Aircraft_carrier_AtakaPlayer1();
             }
             public void Ataka_Fighter_P2()
             {
@@ -270,7 +270,7 @@ namespace SpaceShips
             }
             public void Ataka_Aircraft_carrier_P2()
             {
-                weapon.Aircraft_carrierPlayer2();
+                weapon.Aircraft_carrier_AtakaPlayer2();
             }
 
         }
