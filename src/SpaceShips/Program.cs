@@ -237,7 +237,6 @@ namespace SpaceShips
             public Player(PlayerFactory factory, int player)
             {
                 weapon = factory.WeaponCreate();
-                players = player;
                 this.player = player;
             }
 
